@@ -1,0 +1,51 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+public class ShowAds : MonoBehaviour {
+	public static AdRequest req;
+	public static AdRequest interstitialReq;
+	public static BannerView bannerView;
+	public static InterstitialAd interstitial;
+
+	void Start () {
+	
+	}
+	
+	public static void loadAds(){
+		bannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", 
+		                            AdSize.Banner, AdPosition.Top);
+		
+		req = new AdRequest.Builder ().Build ();
+		
+		bannerView.LoadAd (req);
+        // The banner is shown from the AdLoaded event, not straight after LoadAd.
+        bannerView.AdLoaded += (sender, e) =>
+        {
+			
+			bannerView.Show ();
+		};
+
+		interstitial = new InterstitialAd ("YOUR_INTERSTITIAL_AD_UNIT_ID");
+		interstitialReq = new AdRequest.Builder ().Build ();
+		interstitial.LoadAd (interstitialReq);
+		
+	}
+
+	/// <summary>
+	/// loadAds must have run first, because the interstitial is only created there.
+	/// </summary>
+	public static void loadInterstitial(){
+		interstitialReq = new AdRequest.Builder ().Build ();
+		interstitial.LoadAd (interstitialReq);
+	
+	}
+
+	public static void ShowInterstitial(){
+
+		interstitial.Show ();
+	
+	}
+
+	
+
+}
