@@ -13,7 +13,6 @@ public class CountdownScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		running = false;
 	}
 	
 	// Update is called once per frame

@@ -38,7 +38,7 @@ public class LevelSelect : MonoBehaviour {
 		starsText = transform.GetChild(3).GetComponent<Text>();
 		lvlText = transform.GetChild(4).GetComponent<Text>();
 		disabledColor = new Color(1,0,0,.8f);
-		gameObject.GetComponent<Button>().onClick.AddListener(onLevelClick);
+		gameObject.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(onLevelClick);
 	}
 
 	// Use this for initialization

@@ -3,6 +3,16 @@ using UnityEngine;
 [System.Serializable]
 public partial class SmoothFollow : MonoBehaviour
 {
+ public Transform target;
+ public float distance;
+ public float height;
+ public float heightDamping;
+ public float rotationDamping;
+ public float yShift;
+ public float xShift;
+ public float deltaTime;
+ public float lastFrame;
+
  public SmoothFollow()
  {
   distance = 5.55f;
