@@ -73,7 +73,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>()
 		{
-			return Engine.Tree(this, false).Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
+			return Engine.Tree(this, false).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		/// <summary>Calls the named method on every behaviour of this object, with or without the argument.</summary>
@@ -174,7 +174,7 @@ namespace UnityEngine
 		/// <summary>What was heard, opened, shown and logged as an error since the host last cleared it.</summary>
 		public static readonly List<string> events = new List<string>();
 		public static bool quit;
-		public static int frame;
+		public static int frame, loads;
 
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
@@ -283,6 +283,7 @@ namespace UnityEngine
 		private static void Load(int level)
 		{
 			pendingLevel = -1;
+			loads++;
 			foreach (GameObject g in roots.ToArray()) if (!kept.Contains(g)) Kill(g);
 			loadedLevel = level;
 			Build(level);
