@@ -27,14 +27,15 @@ public static class Host
 		}
 	}
 
-	/// <summary>Carries out one command, runs the frames it takes (one, or those of a wait) and returns the screen.</summary>
+	/// <summary>Carries out one command, runs the frames it takes (two, or those of a wait) and returns the screen.</summary>
 	public static string Do(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return Screen();
 		string arg = string.Join(" ", w.Skip(1));
 		GameObject target = arg.Length > 0 ? GameObject.Find(w[0] == "send" ? w[1] : arg) : null;
-		int frames = 1, loads = Engine.loads;
+		// The frame that takes the input, and the next, in which the menus show what it changed.
+		int frames = 2, loads = Engine.loads;
 		switch (w[0])
 		{
 			case "click":

@@ -33,10 +33,10 @@ public class Motorcycle_Controller : MonoBehaviour {
 
 	// Update is called once per frame
 	private void Update () {
-		if(!isControllable || crash){
+		// Nothing runs in the countdown or while paused.
+		if(!isControllable || crash || Menus.isPaused){
 			return;
 		}
-		// deltaTime is 0 while paused, so neither the clock nor the bike moves then.
 		time += Time.deltaTime;
 		if(accelerate){
 			rearWheel.rigidbody.AddTorque(Vector3.forward * (-accelerateTorque * Time.deltaTime));
