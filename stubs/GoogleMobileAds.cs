@@ -23,14 +23,14 @@ namespace GoogleMobileAds.Api
 	public class BannerView
 	{
 		private readonly AdPosition position;
-		public bool loaded, shown;
+		public bool shown;
 		public event EventHandler<EventArgs> AdLoaded;
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position) { this.position = position; }
 
 		public void LoadAd(AdRequest request)
 		{
-			Engine.nextFrame.Add(() => { loaded = true; AdLoaded?.Invoke(this, EventArgs.Empty); });
+			Engine.nextFrame.Add(() => AdLoaded?.Invoke(this, EventArgs.Empty));
 		}
 
 		public void Show()

@@ -157,7 +157,11 @@ namespace UnityEngine
 			else Engine.pendingLevel = index;
 		}
 
-		public static void LoadLevel(string name) { LoadLevel(Engine.scenes.IndexOf(name) is int i && i >= 0 ? i : -1); }
+		public static void LoadLevel(string name)
+		{
+			if (Engine.scenes.Contains(name)) LoadLevel(Engine.scenes.IndexOf(name));
+			else Debug.LogError("Level '" + name + "' couldn't be loaded");
+		}
 		public static void Quit() { Engine.quit = true; }
 		public static void OpenURL(string url) { Engine.events.Add("opened " + url); }
 	}
@@ -227,10 +231,9 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 angularVelocity;
 		public bool freezeRotation;
 		public void AddTorque(Vector3 torque) { angularVelocity = angularVelocity + torque; }
-		public void AddForce(Vector3 force) { velocity = velocity + force; }
 	}
 
 	public class AudioSource : Behaviour

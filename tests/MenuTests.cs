@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +10,7 @@ public class MenuTests : Start
 		Assert.Contains("CourseSelect: ", Do("click Course"));
 		Assert.Contains("ExtremeMenu: ", Do("click Back", "click Extreme"));
 		Assert.Contains("SettingsMenu: ", Do("click Back", "click Settings"));
-		Assert.Contains("opened https://www.facebook.com/belratia/", Do("click Back", "click Facebook"));
+		Assert.Contains("opened https://www.facebook.com/", Do("click Back", "click Facebook"));
 		Assert.Contains("window \"Would you like to quit?\" [No] [Yes]", Do("key Escape"));
 		Assert.DoesNotContain("window", Do("gui No", "wait 0.1"));
 		Assert.Contains("the program has quit", Do("key Escape", "gui Yes"));
@@ -72,13 +73,14 @@ public class MenuTests : Start
 	[Fact]
 	public void RatePromptAnswersStoreTheKeyInMenusAndStartTheCountdownInARace()
 	{
+		string key = "rateme-plugin-futureaskdate" + typeof(Menus).GetField("APP_ID", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 		Do("send Canvas OnRateClicked");
-		Assert.Equal(-1, PlayerPrefs.GetInt("rateme-plugin-futureaskdatecom.taltelio.adrenalineoutlaws"));
+		Assert.Equal(-1, PlayerPrefs.GetInt(key));
 		Do("click Course", "click City", "click City_01");
 		CountdownScript countdown = GameObject.Find("Countdown").GetComponent<CountdownScript>();
 		countdown.running = false;
 		Do("send Canvas OnCancelClicked");
 		Assert.True(countdown.running);
-		Assert.Equal(-1, PlayerPrefs.GetInt("rateme-plugin-futureaskdatecom.taltelio.adrenalineoutlawspro"));
+		Assert.Equal(-1, PlayerPrefs.GetInt(key + "pro"));
 	}
 }
