@@ -70,7 +70,7 @@ public static class Host
 			default: return "unknown command; commands: " + Commands;
 		}
 		for (int i = 0; i < frames && !Engine.quit; i++) Engine.Frame();
-		// A scene loaded in the last frame shows from the next one.
+		// A scene loaded during the command gets one frame more, so that it shows what it set up.
 		if (Engine.loads != loads && !Engine.quit) Engine.Frame();
 		return Screen();
 	}

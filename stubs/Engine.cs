@@ -256,7 +256,7 @@ namespace UnityEngine
 			nextFrame.Clear();
 			foreach (Action a in later) a();
 
-			List<MonoBehaviour> all = Behaviours().ToList();
+			MonoBehaviour[] all = Behaviours();
 			foreach (MonoBehaviour b in all)
 				if (!b.started && Alive(b)) { b.started = true; Call(b, "Start", null); }
 			foreach (MonoBehaviour b in all) if (Alive(b)) Call(b, "Update", null);
@@ -301,7 +301,7 @@ namespace UnityEngine
 		internal static bool InScene(GameObject g) { return !building && roots.Contains(g.transform.root.gameObject); }
 		internal static bool Alive(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy && InScene(b.gameObject); }
 
-		private static IEnumerable<MonoBehaviour> Behaviours(GameObject from = null)
+		private static MonoBehaviour[] Behaviours(GameObject from = null)
 		{
 			return Tree(from, true).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).Where(Alive).ToArray();
 		}
