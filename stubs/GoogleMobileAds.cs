@@ -43,14 +43,15 @@ namespace GoogleMobileAds.Api
 	public class InterstitialAd
 	{
 		public bool loaded, shown;
-		public int loads;
 
 		public InterstitialAd(string adUnitId) { }
 
-		public void LoadAd(AdRequest request) { Engine.nextFrame.Add(() => { loaded = true; loads++; }); }
+		// An interstitial is used once: it loads and shows only before its first show.
+		public void LoadAd(AdRequest request) { if (!shown) Engine.nextFrame.Add(() => loaded = true); }
 
 		public void Show()
 		{
+			if (!loaded || shown) return;
 			shown = true;
 			Engine.events.Add("ad shown: interstitial");
 		}

@@ -13,6 +13,7 @@ public class MenuTests : Start
 		Assert.Contains("opened https://www.facebook.com/", Do("click Back", "click Facebook"));
 		Assert.Contains("window \"Would you like to quit?\" [No] [Yes]", Do("key Escape"));
 		Assert.DoesNotContain("window", Do("gui No", "wait 0.1"));
+		Assert.DoesNotContain("DarkenBG", Do("key Escape", "key Escape"));
 		Assert.Contains("the program has quit", Do("key Escape", "gui Yes"));
 	}
 

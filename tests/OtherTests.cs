@@ -75,9 +75,8 @@ public class OtherTests : Start
 	public void AdsLoadTheBannerShowItAndTheInterstitial()
 	{
 		Assert.Contains("ad shown: banner at the top", Do("wait 0.1"));
-		Assert.True(ShowAds.interstitial.loaded);
+		Assert.Contains("ad shown: interstitial", Do("send Canvas ShowInterstitial"));
 		Do("send Canvas loadInterstitial");
-		Assert.Equal(2, ShowAds.interstitial.loads);
 		Assert.Contains("ad shown: interstitial", Do("send Canvas ShowInterstitial"));
 	}
 }

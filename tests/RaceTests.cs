@@ -29,8 +29,13 @@ public class RaceTests : Start
 		Rigidbody bike = GameObject.Find("Motorcycle").rigidbody;
 		Do("up Brake", "down Left");
 		Assert.True(bike.angularVelocity.z > 0);
-		Assert.Contains("inputs right", Do("up Left", "down Right", "wait 1"));
+		Motorcycle_Controller player = bike.GetComponent<Motorcycle_Controller>();
+		Do("down Right", "up Left");
+		Assert.True(player.leftORrightPressed);
+		Assert.Contains("inputs right", Do("wait 1"));
 		Assert.True(bike.angularVelocity.z < 0);
+		Do("up Right");
+		Assert.False(player.leftORrightPressed);
 		double clock = Motorcycle_Controller.time;
 		Do("click Pause", "wait 1");
 		Assert.Equal(clock, Motorcycle_Controller.time);
@@ -58,6 +63,8 @@ public class RaceTests : Start
 		string screen = Do("wait 1", "hit Finish");
 		Assert.False(Motorcycle_Controller.isControllable);
 		Assert.Contains("menu none", screen);
+		Do("hit Ground", "send Body doCrash");
+		Assert.False(Motorcycle_Controller.crash);
 		screen = Do("wait 1");
 		string time = Motorcycle_Controller.time.ToString("F2");
 		Assert.Contains("WinMenu: Time \"Time: " + time + "\" Star1=star Star2=star Star3=star [Retry] [Menu] [Next]", screen);

@@ -136,7 +136,7 @@ public class BodyTrigger : MonoBehaviour
 	
 	/// <summary>
 	/// Finish and Checkpoint count only before a crash. Hazard-tagged triggers do nothing. Any
-	/// other trigger crashes the rider once.
+	/// other trigger crashes the rider once, unless the rider has finished.
 	/// </summary>
 	void OnTriggerEnter(Collider obj)
 	{
@@ -164,7 +164,7 @@ public class BodyTrigger : MonoBehaviour
 		{
 
 		}
-		else if(Motorcycle_Controller.crash == false)
+		else if(Motorcycle_Controller.crash == false && !finish)
 		{
 			Menus.whichMenu = Menus.WhichMenu.Lose;
 			StartCoroutine(ShowMenu());
@@ -190,8 +190,8 @@ public class BodyTrigger : MonoBehaviour
 	}
 
 	public void doCrash() {
-		// The crash flag makes repeated calls do nothing after the first crash.
-		if(Motorcycle_Controller.crash == false)
+		// The crash and finish flags make calls do nothing after the first crash or a finish.
+		if(Motorcycle_Controller.crash == false && !finish)
 		{
 			Menus.whichMenu = Menus.WhichMenu.Lose;
 			StartCoroutine(ShowMenu());

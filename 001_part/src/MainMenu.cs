@@ -34,8 +34,9 @@ public class MainMenu : MonoBehaviour {
 	// Update is called once per frame
 	private void Update () {	
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			// Escape toggles the quit dialog on and off.
+			// Escape toggles the quit dialog and its darkened background on and off.
 			showDialog = !showDialog;
+			darkenBG.SetActive(showDialog);
 		}
 	}
 
@@ -43,7 +44,7 @@ public class MainMenu : MonoBehaviour {
 		if(showDialog){
 			darkenBG.SetActive(true);
 			// The modal window is only drawn while showDialog is set; darkenBG stays on until No
-			// is pressed.
+			// or Escape closes it.
 			windowRect = GUI.ModalWindow (0, windowRect, DoMyWindow, "Would you like to quit?", quitBox);
 		}	
 	 }

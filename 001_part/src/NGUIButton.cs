@@ -35,9 +35,8 @@ public class NGUIButton : MonoBehaviour {
 				thePlayer = GameObject.Find("Motorcycle").GetComponent<Motorcycle_Controller>();
 			}
 			thePlayer.left = false;
-			// Releasing one side clears leftORrightPressed only if the other side is still held;
-			// with neither held it stays true.
-			if(thePlayer.right){
+			// Releasing one side clears leftORrightPressed only if the other side is not held.
+			if(!thePlayer.right){
 				thePlayer.leftORrightPressed = false;
 			}
 		}
@@ -47,7 +46,7 @@ public class NGUIButton : MonoBehaviour {
 				thePlayer = GameObject.Find("Motorcycle").GetComponent<Motorcycle_Controller>();
 			}
 			thePlayer.right = false;
-			if(thePlayer.left){
+			if(!thePlayer.left){
 				thePlayer.leftORrightPressed = false;
 			}
 		}

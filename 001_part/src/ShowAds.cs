@@ -32,9 +32,10 @@ public class ShowAds : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// loadAds must have run first, because the interstitial is only created there.
+	/// An interstitial shows once, so each load makes a new one.
 	/// </summary>
 	public static void loadInterstitial(){
+		interstitial = new InterstitialAd ("YOUR_INTERSTITIAL_AD_UNIT_ID");
 		interstitialReq = new AdRequest.Builder ().Build ();
 		interstitial.LoadAd (interstitialReq);
 	
