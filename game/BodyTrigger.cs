@@ -3,7 +3,7 @@ using System.Collections;
 
 public class BodyTrigger : MonoBehaviour
 {
-	private Motorcycle_Controller m;
+	private Motorcycle_Controller motorcycle;
 	public AudioClip bonesCrackSound;
 	public AudioClip hitSound;
 	public AudioClip oohCrowdSound;
@@ -95,7 +95,7 @@ public class BodyTrigger : MonoBehaviour
 
 	void Start()
 	{
-		m = transform.root.GetComponent<Motorcycle_Controller>();
+		motorcycle = transform.root.GetComponent<Motorcycle_Controller>();
 		theLevel = GameObject.Find("Level Settings").GetComponent<LevelSettings>();
 		finish = false;
 		// Stops the body trigger from registering the rider's own parent collider as a crash.
@@ -149,7 +149,7 @@ public class BodyTrigger : MonoBehaviour
 			StartCoroutine(ShowMenu());
 			finish = true;
 			Motorcycle_Controller.isControllable = false;
-			m.rearWheel.rigidbody.freezeRotation = true;
+			motorcycle.rearWheel.rigidbody.freezeRotation = true;
 		}
 		else if(obj.gameObject.tag == "Checkpoint" && Motorcycle_Controller.crash == false)
 		{
@@ -181,12 +181,12 @@ public class BodyTrigger : MonoBehaviour
 	/// <summary>
 	/// Moves the object named "Motorcycle". The float score is cast back to int.
 	/// </summary>
-	public static void goToCheckPoint(Vector3 chpt, float ChScore, float ChTime)
+	public static void goToCheckPoint(Vector3 position, float pointScore, float pointTime)
 	{
 		GameObject bike = GameObject.Find("Motorcycle");
-		bike.transform.position = chpt;
-		Motorcycle_Controller.time = ChTime;
-		Motorcycle_Controller.score = (int) ChScore;
+		bike.transform.position = position;
+		Motorcycle_Controller.time = pointTime;
+		Motorcycle_Controller.score = (int) pointScore;
 	}
 
 	public void doCrash() {

@@ -79,39 +79,39 @@ public class CourseSelect : MonoBehaviour
 	/// </summary>
 	private void UpdateStarTotals()
 	{
-		int tmp = 0;
-		string zero = string.Empty;
+		int total = 0;
+		string zeroPad = string.Empty;
 
 		for (int i = 1; i < maxLvls + 1; i++)
 		{
 			// Zero-pads the level number: 7 gives "starsCity_07", 12 gives "starsCity_12".
-			zero = i < 10 ? "0" : string.Empty;
-			tmp += EncryptedPlayerPrefs.GetInt("stars" + Menus.WhichCourse.Apocalypse.ToString() + "_" + zero + i.ToString(), 0);
+			zeroPad = i < 10 ? "0" : string.Empty;
+			total += EncryptedPlayerPrefs.GetInt("stars" + Menus.WhichCourse.Apocalypse.ToString() + "_" + zeroPad + i.ToString(), 0);
 		}
 
-		apocalypseStars.text = tmp.ToString() + "/" + (maxLvls * 3).ToString();
+		apocalypseStars.text = total.ToString() + "/" + (maxLvls * 3).ToString();
 		
-		tmp = 0;
-		zero = string.Empty;
+		total = 0;
+		zeroPad = string.Empty;
 		
 		for (int i = 1; i < maxLvls + 1; i++)
 		{
-			zero = i < 10 ? "0" : string.Empty;
-			tmp += EncryptedPlayerPrefs.GetInt("stars" + Menus.WhichCourse.City.ToString() + "_" + zero + i.ToString(), 0);
+			zeroPad = i < 10 ? "0" : string.Empty;
+			total += EncryptedPlayerPrefs.GetInt("stars" + Menus.WhichCourse.City.ToString() + "_" + zeroPad + i.ToString(), 0);
 		}
 		
-		cityStars.text = tmp.ToString() + "/" + (maxLvls * 3).ToString();
+		cityStars.text = total.ToString() + "/" + (maxLvls * 3).ToString();
 		
-		tmp = 0;
-		zero = string.Empty;
+		total = 0;
+		zeroPad = string.Empty;
 
 		for (int i = 1; i < maxLvls + 1; i++)
 		{
-			zero = i < 10 ? "0" : string.Empty;
-			tmp += EncryptedPlayerPrefs.GetInt("stars" + Menus.WhichCourse.Track.ToString() + "_" + zero + i.ToString(), 0);
+			zeroPad = i < 10 ? "0" : string.Empty;
+			total += EncryptedPlayerPrefs.GetInt("stars" + Menus.WhichCourse.Track.ToString() + "_" + zeroPad + i.ToString(), 0);
 		}
 	
-		trackStars.text = tmp.ToString() + "/" + (maxLvls * 3).ToString();
+		trackStars.text = total.ToString() + "/" + (maxLvls * 3).ToString();
 	}
 
 	/// <summary>

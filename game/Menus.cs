@@ -56,7 +56,7 @@ public class Menus : MonoBehaviour {
 
 	private static float lastPause;
 
-	private static bool pro;
+	private static bool inRace;
 
 	public WhichMenu theMenu;
 
@@ -103,7 +103,7 @@ public class Menus : MonoBehaviour {
 		
 		// The rate popup answer either stores -1 for the key (the menu case) or, in a race, starts
 		// the countdown.
-		if(!pro){
+		if(!inRace){
 			PlayerPrefs.SetInt("rateme-plugin-futureaskdate" + APP_ID, -1);
 		} else {
 			countDown.GetComponent<CountdownScript>().running = true;
@@ -118,8 +118,8 @@ public class Menus : MonoBehaviour {
 	private void OnCancelClicked()
 	{
 		// The "pro" suffix keeps the race-time key separate from the menu-time key.
-		PlayerPrefs.SetInt("rateme-plugin-futureaskdate" + APP_ID + (pro ? "pro" : string.Empty), -1);
-		if(pro){
+		PlayerPrefs.SetInt("rateme-plugin-futureaskdate" + APP_ID + (inRace ? "pro" : string.Empty), -1);
+		if(inRace){
 			countDown.GetComponent<CountdownScript>().running = true;
 		}
 
@@ -149,13 +149,13 @@ public class Menus : MonoBehaviour {
 			isPaused = true;
 			showMenu = true;
 			countDown.SetActive(true);
-			pro = true;
+			inRace = true;
 			
 			int playerPointsLast = PlayerPrefs.GetInt("rateme-plugin-futureaskdate" + APP_ID + "pro", 0);
 			countDown.GetComponent<CountdownScript>().running = true;
 			
 		} else if (Application.loadedLevel == 1 && (Score.totalStars > 0 && previousLevel != Application.loadedLevel)){
-			pro = false;
+			inRace = false;
 			Debug.Log("rate me popup");
 		}
 		// Saved so the next load can tell whether the scene really changed.
@@ -186,8 +186,8 @@ public class Menus : MonoBehaviour {
 	/// Finds the "LoadingScreen" object by name on first use and caches it in a static, as the
 	/// scene may not have it assigned.
 	/// </summary>
-	public static void Loading(bool ldng){
-		loading = ldng;
+	public static void Loading(bool isLoading){
+		loading = isLoading;
 		if(loading){
 			if(!loadingScreen){
 				loadingScreen = GameObject.Find("LoadingScreen");

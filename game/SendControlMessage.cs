@@ -10,20 +10,20 @@ public class SendControlMessage : MonoBehaviour {
 		// Messages go to the great-grandparent. If any of the three ancestors is missing, they go
 		// to this object instead.
 		Transform ancestor = (transform.parent != null && transform.parent.parent != null) ? transform.parent.parent.parent : null;
-		GameObject tn = (ancestor != null) ? ancestor.gameObject : null;
+		GameObject target = (ancestor != null) ? ancestor.gameObject : null;
 		
-		bool bSendToChildren = false;
+		bool sendToChildren = false;
 		
 		// Nothing is sent from an inactive object or for an empty function name.
 		if (!gameObject.active || string.IsNullOrEmpty(functionName))
 			return;
 		
-		if (tn == null)
-			tn = gameObject;
+		if (target == null)
+			target = gameObject;
 		
-		if(bSendToChildren)
+		if(sendToChildren)
 		{
-			Transform[] tr = tn.GetComponentsInChildren<Transform>();
+			Transform[] tr = target.GetComponentsInChildren<Transform>();
 			
 			for (int i=0, imax = tr.Length; i < imax; i++)
 			{
@@ -33,7 +33,7 @@ public class SendControlMessage : MonoBehaviour {
 		}
 		else
 		{
-			tn.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+			target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
