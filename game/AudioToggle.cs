@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public class AudioToggle : MonoBehaviour
 {
@@ -28,7 +27,7 @@ public class AudioToggle : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        clicked = Settings.volume == 1 ? true : false;
+        clicked = Settings.volume == 1;
         UpdateToggle();
     }
 
@@ -36,7 +35,7 @@ public class AudioToggle : MonoBehaviour
     {
         // Only exactly 1 counts as on; any partial volume shows the off sprite. The state is
         // recomputed from Settings, so clicked never holds a value of its own.
-        clicked = Settings.volume == 1 ? true : false;
+        clicked = Settings.volume == 1;
         GetComponent<Image>().sprite = clicked ? trueTexture : falseTexture;
     }
 }

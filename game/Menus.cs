@@ -150,8 +150,6 @@ public class Menus : MonoBehaviour {
 			showMenu = true;
 			countDown.SetActive(true);
 			inRace = true;
-			
-			int playerPointsLast = PlayerPrefs.GetInt("rateme-plugin-futureaskdate" + APP_ID + "pro", 0);
 			countDown.GetComponent<CountdownScript>().running = true;
 			
 		} else if (Application.loadedLevel == 1 && (Score.totalStars > 0 && previousLevel != Application.loadedLevel)){

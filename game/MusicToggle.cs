@@ -22,12 +22,12 @@ public class MusicToggle : MonoBehaviour {
 
 	private void OnEnable(){
 		// The toggle shows on only when music volume is exactly 1.
-		clicked = Settings.musicVolume == 1f ? true : false;
+		clicked = Settings.musicVolume == 1f;
 		UpdateToggle();
 	}
 
 	private void UpdateToggle(){
-		clicked = Settings.musicVolume == 1f ? true : false;
+		clicked = Settings.musicVolume == 1f;
 		if(clicked){
 			GetComponent<UnityEngine.UI.Image>().sprite = trueTexture;
 		} else {

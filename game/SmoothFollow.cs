@@ -32,23 +32,17 @@ public partial class SmoothFollow : MonoBehaviour
   {
    return;
   }
-  var wantedRotationAngle = target.eulerAngles.y;
-  var wantedHeight = target.position.y + height;
-  var wantedXShift = target.position.x - xShift;
-  var currentRotationAngle = transform.eulerAngles.y;
-  var currentHeight = transform.position.y;
-  var currentXShift = transform.position.x;
   transform.position = target.position;
   // Offset is distance scaled by 1.5 along the camera's own facing, not the target's: with
   // distance 5.55 the camera sits 8.325 units back, turning only if something else rotates it.
   transform.position = (transform.position - (((transform.rotation * (1.5f * Vector3.forward)) * distance)));
-  // Lift and sideways shift are fixed at 1 and 3 units; height and yShift are not used here.
+  // Lift and sideways shift are fixed at 1 and 3 units; height, xShift and yShift are not used
+  // here.
   var fHeight = transform.position.y + 1f;
   var heightPosition = transform.position;
   heightPosition.y = fHeight;
   transform.position = heightPosition;
-  float fXShift = 0;
-  fXShift = transform.position.x + 3f;
+  float fXShift = transform.position.x + 3f;
   var shiftPosition = transform.position;
   shiftPosition.x = fXShift;
   transform.position = shiftPosition;

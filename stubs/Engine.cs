@@ -129,7 +129,6 @@ namespace UnityEngine
 			set { localPosition = up == null ? value : value - up.position; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Transform root { get { return up == null ? this : up.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }

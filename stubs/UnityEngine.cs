@@ -42,19 +42,6 @@ namespace UnityEngine
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		/// <summary>Euler angles in degrees, Z then X then Y, each in [0, 360).</summary>
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float ex = (float)Math.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1));
-				float ey = (float)Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-				float ez = (float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-				Func<float, float> deg = r => ((r * 180f / (float)Math.PI) % 360 + 360) % 360;
-				return new Vector3(deg(ex), deg(ey), deg(ez));
-			}
-		}
-
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
 			float xx = q.x * q.x, yy = q.y * q.y, zz = q.z * q.z, xy = q.x * q.y, xz = q.x * q.z, yz = q.y * q.z;

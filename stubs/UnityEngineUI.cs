@@ -1,5 +1,5 @@
-// Stand-in for Unity's UI, events and scene-management namespaces (UnityEngine.UI, UnityEngine.Events,
-// UnityEngine.SceneManagement): only the types and members the game's scripts call.
+// Stand-in for Unity's UI and events namespaces (UnityEngine.UI, UnityEngine.Events): only the types and
+// members the game's scripts call.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -31,10 +31,4 @@ namespace UnityEngine.UI
 	{
 		public readonly Events.UnityEvent onClick = new Events.UnityEvent();
 	}
-}
-
-namespace UnityEngine.SceneManagement
-{
-	/// <summary>No script calls scene management; this type only lets their using directive resolve.</summary>
-	public static class SceneManager { }
 }
