@@ -164,17 +164,9 @@ public class BodyTrigger : MonoBehaviour
 		{
 
 		}
-		else if(Motorcycle_Controller.crash == false && !finish)
+		else
 		{
-			Menus.whichMenu = Menus.WhichMenu.Lose;
-			StartCoroutine(ShowMenu());
-			Motorcycle_Controller.crash = true;
-			bonesCrackSC.volume = Settings.volume;
-			hitSC.volume = Settings.volume;
-			oohCrowdSC.volume = Settings.volume;
-			bonesCrackSC.Play();
-			hitSC.Play();
-			oohCrowdSC.Play();
+			doCrash();
 		}
 	}
 	
