@@ -25,9 +25,7 @@ public class ShowAds : MonoBehaviour {
 			bannerView.Show ();
 		};
 
-		interstitial = new InterstitialAd ("YOUR_INTERSTITIAL_AD_UNIT_ID");
-		interstitialReq = new AdRequest.Builder ().Build ();
-		interstitial.LoadAd (interstitialReq);
+		loadInterstitial();
 		
 	}
 
